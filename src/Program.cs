@@ -28,34 +28,20 @@ namespace VGPlayerStarter
 
 		private static CHTResLanguage GetLanguage(CultureInfo pCulture)
 		{
-			CHTResLanguage eLanguage;
-			switch(pCulture.Name)
+			CHTResLanguage eLanguage = CHTResLanguage.CHTResLanguage_ENG;
+			// Chinese of these regions is Traditional, any other Chinese Simplified; languages without a
+			// set use English.
+			if(pCulture.Name == "zh-TW" || pCulture.Name == "zh-HK" || pCulture.Name == "zh-MO")
 			{
-				case "zh-TW":
-				case "zh-HK":
-				case "zh-MO":
-				{
-					eLanguage = CHTResLanguage.CHTResLanguage_CHN_T;
-				}break;
-				default:
-				{
-					// Any other Chinese is taken as Simplified; languages without a set use English.
-					switch(pCulture.TwoLetterISOLanguageName)
-					{
-						case "zh":
-						{
-							eLanguage = CHTResLanguage.CHTResLanguage_CHN_S;
-						}break;
-						case "ja":
-						{
-							eLanguage = CHTResLanguage.CHTResLanguage_JPN;
-						}break;
-						default:
-						{
-							eLanguage = CHTResLanguage.CHTResLanguage_ENG;
-						}break;
-					}
-				}break;
+				eLanguage = CHTResLanguage.CHTResLanguage_CHN_T;
+			}
+			else if(pCulture.TwoLetterISOLanguageName == "zh")
+			{
+				eLanguage = CHTResLanguage.CHTResLanguage_CHN_S;
+			}
+			else if(pCulture.TwoLetterISOLanguageName == "ja")
+			{
+				eLanguage = CHTResLanguage.CHTResLanguage_JPN;
 			}
 			return eLanguage;
 		}
