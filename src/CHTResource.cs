@@ -23,8 +23,7 @@ namespace VGPlayerStarter
 		{
 			get
 			{
-				CHTResource pResource = s_pResource;
-				return pResource;
+				return s_pResource;
 			}
 		}
 		
@@ -44,7 +43,7 @@ namespace VGPlayerStarter
 				// On a nonzero code the partly built instance is released and Resource stays null.
 				if(nRetCode != 0)
 				{
-					((IDisposable)s_pResource).Dispose();
+					s_pResource.Dispose();
 					s_pResource = null;
 				}
 			}
@@ -56,7 +55,7 @@ namespace VGPlayerStarter
 			uint nRetCode;
 			if(s_pResource != null)
 			{
-				((IDisposable)s_pResource).Dispose();
+				s_pResource.Dispose();
 				s_pResource = null;
 			}
 			nRetCode = 0;
@@ -80,14 +79,12 @@ namespace VGPlayerStarter
 		{
 			// Null when neither set has the name; a non-string resource throws
 			// InvalidCastException.
-			String szString = (string)GetObject(szName);
-			return szString;
+			return (string)GetObject(szName);
 		}
 
 		public Icon GetIcon(string szName)
 		{
-			Icon pIcon = (Icon)GetObject(szName);
-			return pIcon;
+			return (Icon)GetObject(szName);
 		}
 		
 		private uint InitializeResource(CHTResLanguage eLanguage)
