@@ -116,7 +116,7 @@ namespace VGPlayerStarter
 				{
 					// Unlisted values give a nonzero code; the English manager made above is
 					// released by the caller's Dispose.
-					nRetCode = uint.Parse("80000002", System.Globalization.NumberStyles.HexNumber);
+					nRetCode = 0x80000002;
 					return nRetCode;
 				}
 			}
