@@ -69,7 +69,6 @@ namespace VGPlayerStarter
 		{
 			String strPlayerName = null;
 			String strPlayerFolder = null;
-			Exception exception = null;
 			//姓名
 			strPlayerName = CHTResource.Resource.GetString("STR_PLAYERNAME");
 			//路徑
@@ -95,8 +94,7 @@ namespace VGPlayerStarter
 				{
 					// A failed start only shows the exception text; the launcher still closes
 					// below.
-					exception = err;
-					MessageBox.Show(exception.Message, CHTResource.Resource.GetString("STR_PROJECTNAME"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+					MessageBox.Show(err.Message, CHTResource.Resource.GetString("STR_PROJECTNAME"), MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}					
 			}
 			else
