@@ -68,27 +68,27 @@ namespace VGPlayerStarter
 		private void OnMainFormLoad(object sender, System.EventArgs e)
 		{
 			String strPlayerName = null;
-			String strPlayerFolder = null;
+			String strPlayerPath = null;
 			//姓名
 			strPlayerName = CHTResource.Resource.GetString("STR_PLAYERNAME");
 			//路徑
-			strPlayerFolder = Application.StartupPath + "\\";
+			strPlayerPath = Application.StartupPath + "\\";
 			// A folder named after the player takes precedence: for name N the path becomes
 			// StartupPath\N\N.exe, else StartupPath\N.exe.
-			if(System.IO.Directory.Exists(strPlayerFolder+strPlayerName))
+			if(System.IO.Directory.Exists(strPlayerPath+strPlayerName))
 			{
-				strPlayerFolder = strPlayerFolder + strPlayerName + "\\" + strPlayerName + ".exe";
+				strPlayerPath = strPlayerPath + strPlayerName + "\\" + strPlayerName + ".exe";
 			}
 			else
 			{
-				strPlayerFolder = Application.StartupPath + "\\" + strPlayerName + ".exe";
+				strPlayerPath = Application.StartupPath + "\\" + strPlayerName + ".exe";
 			}
 			//啟動播放器
-			if(System.IO.File.Exists(strPlayerFolder))
+			if(System.IO.File.Exists(strPlayerPath))
 			{
 				try
 				{
-					System.Diagnostics.Process.Start(strPlayerFolder);
+					System.Diagnostics.Process.Start(strPlayerPath);
 				}
 				catch(Exception err)
 				{
